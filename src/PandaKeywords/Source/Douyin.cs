@@ -21,7 +21,6 @@ namespace PandaKeywords.Source
             string str = HttpEntry.getHtml("https://suggestion.baidu.com/su?wd=" + HttpUtility.UrlEncode(wd) + "&action=opensearch&cb=baidu_suggestion_0", Encoding.UTF8);
             try
             {
-                string json = JObject.Parse(str).ToString();
                 // "s" must be an array of objects each with a "q" field; any other shape throws
                 // into the catch.
                 JArray jarray = (JArray) JObject.Parse(str)["s"];
