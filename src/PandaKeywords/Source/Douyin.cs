@@ -23,11 +23,11 @@ namespace PandaKeywords.Source
             {
                 // "s" must be an array of objects each with a "q" field; any other shape throws
                 // into the catch.
-                JArray jarray = (JArray) JObject.Parse(str)["s"];
-                for (int i = 0; i < jarray.Count; i++)
+                JArray suggestions = (JArray) JObject.Parse(str)["s"];
+                for (int i = 0; i < suggestions.Count; i++)
                 {
-                    string str3 = jarray[i]["q"].ToString();
-                    this.collection.addWords(str3.Trim(), this.sourceName);
+                    string word = suggestions[i]["q"].ToString();
+                    this.collection.addWords(word.Trim(), this.sourceName);
                 }
             }
             catch

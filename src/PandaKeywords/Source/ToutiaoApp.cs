@@ -23,15 +23,15 @@ namespace PandaKeywords.Source
             {
                 // "s" is an array of groups, each with an "item" array whose entries carry a
                 // "word" field; any other shape throws into the catch.
-                JArray jarray = (JArray) JObject.Parse(str)["s"];
-                for (int i = 0; i < jarray.Count; i++)
+                JArray groups = (JArray) JObject.Parse(str)["s"];
+                for (int i = 0; i < groups.Count; i++)
                 {
-                    JArray jarray2 = (JArray) jarray[i]["item"];
-                    for (int j = 0; j < jarray2.Count; j++)
+                    JArray items = (JArray) groups[i]["item"];
+                    for (int j = 0; j < items.Count; j++)
                     {
-                        string str3 = jarray2[j]["word"].ToString();
+                        string word = items[j]["word"].ToString();
                         // Each word is trimmed before it is added, tagged with this source.
-                        this.collection.addWords(str3.Trim(), this.sourceName);
+                        this.collection.addWords(word.Trim(), this.sourceName);
                     }
                 }
             }
